@@ -7,6 +7,7 @@ using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.Threading.Tasks;
 using System.Xml;
+using Binding = System.ServiceModel.Channels.Binding;
 
 namespace UpdateService
 {
@@ -113,6 +114,273 @@ namespace UpdateService
             this.login = login;
             this.password = password;
         }
+    }
+
+    [GeneratedCode("Microsoft.Tools.ServiceModel.Svcutil", "2.1.0")]
+    [ServiceContract(Namespace = "http://tempuri.org/", ConfigurationName = "UpdateService.UpdaterSoap")]
+    [XmlSerializerFormat]
+    public interface UpdaterSoap
+    {
+        [OperationContract(Action = "http://tempuri.org/GetIgnoreList", ReplyAction = "*")]
+        Task<GetIgnoreListResponse> GetIgnoreListAsync(GetIgnoreListRequest request);
+
+        [OperationContract(Action = "http://tempuri.org/GetExtraInfos", ReplyAction = "*")]
+        Task<GetExtraInfosResponse> GetExtraInfosAsync(GetExtraInfosRequest request);
+
+        [OperationContract(Action = "http://tempuri.org/HaveApplicationNews", ReplyAction = "*")]
+        Task<HaveApplicationNewsResponse> HaveApplicationNewsAsync(HaveApplicationNewsRequest request);
+
+        [OperationContract(Action = "http://tempuri.org/GetMessagesLevel", ReplyAction = "*")]
+        Task<GetMessagesLevelResponse> GetMessagesLevelAsync(GetMessagesLevelRequest request);
+
+        [OperationContract(Action = "http://tempuri.org/HaveUnconditionalUpdate", ReplyAction = "*")]
+        Task<HaveUnconditionalUpdateResponse> HaveUnconditionalUpdateAsync(HaveUnconditionalUpdateRequest request);
+
+        [OperationContract(Action = "http://tempuri.org/GetLastVersion", ReplyAction = "*")]
+        Task<GetLastVersionResponse> GetLastVersionAsync(GetLastVersionRequest request);
+
+        [OperationContract(Action = "http://tempuri.org/GetUserHash", ReplyAction = "*")]
+        Task<GetUserHashResponse> GetUserHashAsync(GetUserHashRequest request);
+    }
+
+    [DebuggerStepThrough]
+    [GeneratedCode("Microsoft.Tools.ServiceModel.Svcutil", "2.1.0")]
+    [EditorBrowsable(EditorBrowsableState.Advanced)]
+    [DataContract(Namespace = "http://tempuri.org/")]
+    public class GetIgnoreListRequestBody
+    {
+        [DataMember(EmitDefaultValue = false, Order = 0)]
+        public string appNamespace;
+
+        [DataMember(EmitDefaultValue = false, Order = 1)]
+        public string infoKey;
+
+        public GetIgnoreListRequestBody() { }
+    }
+
+    [DebuggerStepThrough]
+    [GeneratedCode("Microsoft.Tools.ServiceModel.Svcutil", "2.1.0")]
+    [EditorBrowsable(EditorBrowsableState.Advanced)]
+    [DataContract(Namespace = "http://tempuri.org/")]
+    public class GetExtraInfosRequestBody
+    {
+        [DataMember(EmitDefaultValue = false, Order = 0)]
+        public string appNamespace;
+
+        [DataMember(EmitDefaultValue = false, Order = 1)]
+        public string infoKey;
+
+        public GetExtraInfosRequestBody() { }
+    }
+
+    [DebuggerStepThrough]
+    [GeneratedCode("Microsoft.Tools.ServiceModel.Svcutil", "2.1.0")]
+    [EditorBrowsable(EditorBrowsableState.Advanced)]
+    [DataContract(Namespace = "http://tempuri.org/")]
+    public class GetIgnoreListResponseBody
+    {
+        [DataMember(EmitDefaultValue = false, Order = 0)]
+        public string[] GetIgnoreListResult;
+    }
+
+    [DebuggerStepThrough]
+    [GeneratedCode("Microsoft.Tools.ServiceModel.Svcutil", "2.1.0")]
+    [EditorBrowsable(EditorBrowsableState.Advanced)]
+    [MessageContract(IsWrapped = false)]
+    public class GetIgnoreListRequest
+    {
+        [MessageBodyMember(Name = "GetIgnoreList", Namespace = "http://tempuri.org/", Order = 0)]
+        public GetIgnoreListRequestBody Body;
+    }
+
+    [DebuggerStepThrough]
+    [GeneratedCode("Microsoft.Tools.ServiceModel.Svcutil", "2.1.0")]
+    [EditorBrowsable(EditorBrowsableState.Advanced)]
+    [MessageContract(IsWrapped = false)]
+    public class GetIgnoreListResponse
+    {
+        [MessageBodyMember(Name = "GetIgnoreListResponse", Namespace = "http://tempuri.org/", Order = 0)]
+        public GetIgnoreListResponseBody Body;
+    }
+
+    [DebuggerStepThrough]
+    [GeneratedCode("Microsoft.Tools.ServiceModel.Svcutil", "2.1.0")]
+    [EditorBrowsable(EditorBrowsableState.Advanced)]
+    [DataContract(Namespace = "http://tempuri.org/")]
+    public class GetExtraInfosResponseBody
+    {
+        [DataMember(EmitDefaultValue = false, Order = 0)]
+        public string GetExtraInfosResult;
+    }
+
+    [DebuggerStepThrough]
+    [GeneratedCode("Microsoft.Tools.ServiceModel.Svcutil", "2.1.0")]
+    [EditorBrowsable(EditorBrowsableState.Advanced)]
+    [MessageContract(IsWrapped = false)]
+    public class GetExtraInfosRequest
+    {
+        [MessageBodyMember(Name = "GetExtraInfos", Namespace = "http://tempuri.org/", Order = 0)]
+        public GetExtraInfosRequestBody Body;
+    }
+
+    [DebuggerStepThrough]
+    [GeneratedCode("Microsoft.Tools.ServiceModel.Svcutil", "2.1.0")]
+    [EditorBrowsable(EditorBrowsableState.Advanced)]
+    [MessageContract(IsWrapped = false)]
+    public class GetExtraInfosResponse
+    {
+        [MessageBodyMember(Name = "GetExtraInfosResponse", Namespace = "http://tempuri.org/", Order = 0)]
+        public GetExtraInfosResponseBody Body;
+    }
+
+    [DebuggerStepThrough]
+    [GeneratedCode("Microsoft.Tools.ServiceModel.Svcutil", "2.1.0")]
+    [EditorBrowsable(EditorBrowsableState.Advanced)]
+    [DataContract(Namespace = "http://tempuri.org/")]
+    public class HaveApplicationNewsResponseBody
+    {
+        [DataMember(EmitDefaultValue = false, Order = 0)]
+        public bool HaveApplicationNewsResult;
+    }
+
+    [DebuggerStepThrough]
+    [GeneratedCode("Microsoft.Tools.ServiceModel.Svcutil", "2.1.0")]
+    [EditorBrowsable(EditorBrowsableState.Advanced)]
+    [MessageContract(IsWrapped = false)]
+    public class HaveApplicationNewsRequest
+    {
+        [MessageBodyMember(Name = "HaveApplicationNews", Namespace = "http://tempuri.org/", Order = 0)]
+        public HaveApplicationNewsRequestBody Body;
+    }
+
+    [DebuggerStepThrough]
+    [GeneratedCode("Microsoft.Tools.ServiceModel.Svcutil", "2.1.0")]
+    [EditorBrowsable(EditorBrowsableState.Advanced)]
+    [MessageContract(IsWrapped = false)]
+    public class HaveApplicationNewsResponse
+    {
+        [MessageBodyMember(Name = "HaveApplicationNewsResponse", Namespace = "http://tempuri.org/", Order = 0)]
+        public HaveApplicationNewsResponseBody Body;
+    }
+
+    [DebuggerStepThrough]
+    [GeneratedCode("Microsoft.Tools.ServiceModel.Svcutil", "2.1.0")]
+    [EditorBrowsable(EditorBrowsableState.Advanced)]
+    [DataContract(Namespace = "http://tempuri.org/")]
+    public class GetMessagesLevelResponseBody
+    {
+        [DataMember(EmitDefaultValue = false, Order = 0)]
+        public int GetMessagesLevelResult;
+    }
+
+    [DebuggerStepThrough]
+    [GeneratedCode("Microsoft.Tools.ServiceModel.Svcutil", "2.1.0")]
+    [EditorBrowsable(EditorBrowsableState.Advanced)]
+    [MessageContract(IsWrapped = false)]
+    public class GetMessagesLevelRequest
+    {
+        [MessageBodyMember(Name = "GetMessagesLevel", Namespace = "http://tempuri.org/", Order = 0)]
+        public GetMessagesLevelRequestBody Body;
+    }
+
+    [DebuggerStepThrough]
+    [GeneratedCode("Microsoft.Tools.ServiceModel.Svcutil", "2.1.0")]
+    [EditorBrowsable(EditorBrowsableState.Advanced)]
+    [MessageContract(IsWrapped = false)]
+    public class GetMessagesLevelResponse
+    {
+        [MessageBodyMember(Name = "GetMessagesLevelResponse", Namespace = "http://tempuri.org/", Order = 0)]
+        public GetMessagesLevelResponseBody Body;
+    }
+
+    [DebuggerStepThrough]
+    [GeneratedCode("Microsoft.Tools.ServiceModel.Svcutil", "2.1.0")]
+    [EditorBrowsable(EditorBrowsableState.Advanced)]
+    [DataContract(Namespace = "http://tempuri.org/")]
+    public class HaveUnconditionalUpdateResponseBody
+    {
+        [DataMember(EmitDefaultValue = false, Order = 0)]
+        public bool HaveUnconditionalUpdateResult;
+    }
+
+    [DebuggerStepThrough]
+    [GeneratedCode("Microsoft.Tools.ServiceModel.Svcutil", "2.1.0")]
+    [EditorBrowsable(EditorBrowsableState.Advanced)]
+    [MessageContract(IsWrapped = false)]
+    public class HaveUnconditionalUpdateRequest
+    {
+        [MessageBodyMember(Name = "HaveUnconditionalUpdate", Namespace = "http://tempuri.org/", Order = 0)]
+        public HaveUnconditionalUpdateRequestBody Body;
+    }
+
+    [DebuggerStepThrough]
+    [GeneratedCode("Microsoft.Tools.ServiceModel.Svcutil", "2.1.0")]
+    [EditorBrowsable(EditorBrowsableState.Advanced)]
+    [MessageContract(IsWrapped = false)]
+    public class HaveUnconditionalUpdateResponse
+    {
+        [MessageBodyMember(Name = "HaveUnconditionalUpdateResponse", Namespace = "http://tempuri.org/", Order = 0)]
+        public HaveUnconditionalUpdateResponseBody Body;
+    }
+
+    [DebuggerStepThrough]
+    [GeneratedCode("Microsoft.Tools.ServiceModel.Svcutil", "2.1.0")]
+    [EditorBrowsable(EditorBrowsableState.Advanced)]
+    [DataContract(Namespace = "http://tempuri.org/")]
+    public class GetLastVersionResponseBody
+    {
+        [DataMember(EmitDefaultValue = false, Order = 0)]
+        public string GetLastVersionResult;
+    }
+
+    [DebuggerStepThrough]
+    [GeneratedCode("Microsoft.Tools.ServiceModel.Svcutil", "2.1.0")]
+    [EditorBrowsable(EditorBrowsableState.Advanced)]
+    [MessageContract(IsWrapped = false)]
+    public class GetLastVersionRequest
+    {
+        [MessageBodyMember(Name = "GetLastVersion", Namespace = "http://tempuri.org/", Order = 0)]
+        public GetLastVersionRequestBody Body;
+    }
+
+    [DebuggerStepThrough]
+    [GeneratedCode("Microsoft.Tools.ServiceModel.Svcutil", "2.1.0")]
+    [EditorBrowsable(EditorBrowsableState.Advanced)]
+    [MessageContract(IsWrapped = false)]
+    public class GetLastVersionResponse
+    {
+        [MessageBodyMember(Name = "GetLastVersionResponse", Namespace = "http://tempuri.org/", Order = 0)]
+        public GetLastVersionResponseBody Body;
+    }
+
+    [DebuggerStepThrough]
+    [GeneratedCode("Microsoft.Tools.ServiceModel.Svcutil", "2.1.0")]
+    [EditorBrowsable(EditorBrowsableState.Advanced)]
+    [DataContract(Namespace = "http://tempuri.org/")]
+    public class GetUserHashResponseBody
+    {
+        [DataMember(EmitDefaultValue = false, Order = 0)]
+        public string GetUserHashResult;
+    }
+
+    [DebuggerStepThrough]
+    [GeneratedCode("Microsoft.Tools.ServiceModel.Svcutil", "2.1.0")]
+    [EditorBrowsable(EditorBrowsableState.Advanced)]
+    [MessageContract(IsWrapped = false)]
+    public class GetUserHashRequest
+    {
+        [MessageBodyMember(Name = "GetUserHash", Namespace = "http://tempuri.org/", Order = 0)]
+        public GetUserHashRequestBody Body;
+    }
+
+    [DebuggerStepThrough]
+    [GeneratedCode("Microsoft.Tools.ServiceModel.Svcutil", "2.1.0")]
+    [EditorBrowsable(EditorBrowsableState.Advanced)]
+    [MessageContract(IsWrapped = false)]
+    public class GetUserHashResponse
+    {
+        [MessageBodyMember(Name = "GetUserHashResponse", Namespace = "http://tempuri.org/", Order = 0)]
+        public GetUserHashResponseBody Body;
     }
 
     [DebuggerStepThrough]

@@ -56,6 +56,14 @@ namespace WinFormsApp3
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
+
+            bool refusedUpdate = false;
+            if (VerifyUpdate(false, ref refusedUpdate))
+            {
+                // The updater replaces this program's files, so the app closes.
+                BeginInvoke(new Action(() => { this.Close();}));
+                return;
+            }
             
             if (!VerifyLogin())
             {
@@ -215,6 +223,7 @@ namespace WinFormsApp3
         {
             if (UpdateConfiguration.Instance.ConfigFileExist())
             {
+                UpdateConfiguration.Instance.Load();
                 UpdateManager updateManager = new UpdateManager();
 
                 if (updateManager.HaveNewVersion(
@@ -252,7 +261,7 @@ namespace WinFormsApp3
         private void SendFtomText()
         {
             // A "\r" left by Windows line endings is removed by the Trim below.
-            string[] textBets = tbBets.Text.Split("\n");
+            string[] textBets = tbBets.Text.Split('\n');
             IList<BetItem> betSolution = new List<BetItem>();
             //03; 13;17;30;36;37;42;51;59| MAR DEZ
             foreach (string item in textBets)
@@ -283,7 +292,7 @@ namespace WinFormsApp3
                 if (_lotteryId!="9")
                 {
                     // Tokens that do not parse, and negative numbers, are dropped.
-                    bet.bet = beDescription.Split(" ").Select(x =>
+                    bet.bet = beDescription.Split(' ').Select(x =>
                     {
                         if (!int.TryParse(x, out int n))
                             return -1;
@@ -292,7 +301,7 @@ namespace WinFormsApp3
                 
                     // A word not in the month table becomes 0 and is kept, because the filter only
                     // drops negatives.
-                    bet.jockers = jockers.Split(" ").Select(x =>
+                    bet.jockers = jockers.Split(' ').Select(x =>
                     {
                         x = JockerToNumber(x);
 
@@ -312,7 +321,7 @@ namespace WinFormsApp3
                 {
                     // Loteca keeps the tokens as strings and ignores any month part; only lines
                     // with exactly fourteen picks are kept.
-                    bet.soccerBet = beDescription.Split(" ");
+                    bet.soccerBet = beDescription.Split(' ');
                     bet.jockers = new int[0];
                     bet.bet = new int[0];
                     

@@ -11,6 +11,8 @@ namespace Selrivo.Core.Application.Updates
         private const string UPDATE_CONFIG_ELEMENT = "UPDATECONFIG";
         private const string APP_NAMESPACE_ELEMENT = "APPNAMESPACE";
         private const string INFOKEY_ELEMENT = "INFOKEY";
+        private const string IGNORE_FILES_ELEMENT = "IGNOREFILES";
+        private const string PROCESSES_TO_CLOSE_ELEMENT = "PROCESSESTOCLOSE";
         private const string CONFIG_FILE_NAME = "UpdateConfig.xml";
 
         // chave para criptografia do xml
@@ -23,6 +25,8 @@ namespace Selrivo.Core.Application.Updates
 
         private string _appNamespace = string.Empty;
         private string _infoKey = string.Empty;
+        private string _ignoreFiles = string.Empty;
+        private string _processesToClose = string.Empty;
 
         // Private constructor
         private UpdateConfiguration() { }
@@ -42,6 +46,24 @@ namespace Selrivo.Core.Application.Updates
         {
             get { return _infoKey; }
             set { _infoKey = value; }
+        }
+
+        /// <summary>
+        /// Files of a pack that the updater leaves alone, separated by ";".
+        /// </summary>
+        public string IgnoreFiles
+        {
+            get { return _ignoreFiles; }
+            set { _ignoreFiles = value; }
+        }
+
+        /// <summary>
+        /// Processes that the updater closes before extracting a pack, separated by ";".
+        /// </summary>
+        public string ProcessessToClose
+        {
+            get { return _processesToClose; }
+            set { _processesToClose = value; }
         }
 
         private string GetConfigFilePath()         
@@ -74,6 +96,8 @@ namespace Selrivo.Core.Application.Updates
                 writer.WriteStartElement(UPDATE_CONFIG_ELEMENT);
                 writer.WriteElementString(APP_NAMESPACE_ELEMENT, _appNamespace);
                 writer.WriteElementString(INFOKEY_ELEMENT, codigoInfoKey);
+                writer.WriteElementString(IGNORE_FILES_ELEMENT, _ignoreFiles);
+                writer.WriteElementString(PROCESSES_TO_CLOSE_ELEMENT, _processesToClose);
                 writer.WriteEndElement();
             }
         }
@@ -109,6 +133,12 @@ namespace Selrivo.Core.Application.Updates
                                 string infoKey = reader.ReadString();
                                 Safer safer = new Safer(THE_CODE);
                                 _infoKey = safer.DecryptString(infoKey);
+                                break;
+                            case IGNORE_FILES_ELEMENT:
+                                _ignoreFiles = reader.ReadString();
+                                break;
+                            case PROCESSES_TO_CLOSE_ELEMENT:
+                                _processesToClose = reader.ReadString();
                                 break;
                         }
                     }
