@@ -120,7 +120,9 @@ namespace Selrivo.Core.Application.Updates
             // the writer records names without assembly qualification, so
             // names are resolved only against the loaded core and calling
             // assemblies and never cause another assembly to be loaded
-            Type t = Type.GetType(strType, assemblyName => null, null);
+            // The type resolver is given so that Mono, which needs one for a name without an
+            // assembly, resolves it the same way.
+            Type t = Type.GetType(strType, assemblyName => null, (assembly, name, ignoreCase) => Type.GetType(name, false, ignoreCase));
             // Names outside the loaded core and calling assemblies come back null here, so the
             // local lookup gets a chance.
             if (t == null)
