@@ -153,7 +153,7 @@ namespace UpdateClient
 
             ChangeState(States.Expanding);
 
-            string[] ignoreParams = UpdateConfiguration.Instance.IgnoreFiles.Split(";");
+            string[] ignoreParams = UpdateConfiguration.Instance.IgnoreFiles.Split(';');
 
             List<string> ignoreList = new List<string>();
 

@@ -4,7 +4,8 @@ using System.Text;
 namespace Tests.Net48
 {
     /// <summary>
-    /// Answers each request at the tests' configured address (port 5091) with the handler's reply,
+    /// Answers each request at the tests' configured address (port 5091) with the handler's reply
+    /// (text or bytes),
     /// and keeps the requests it saw.
     /// </summary>
     public sealed class TestServer : IDisposable
@@ -12,7 +13,7 @@ namespace Tests.Net48
         private readonly HttpListener _listener = new HttpListener();
         public readonly List<string> Requests = new List<string>();
 
-        public TestServer(Func<HttpListenerRequest, string, string> handler)
+        public TestServer(Func<HttpListenerRequest, string, object> handler)
         {
             _listener.Prefixes.Add("http://127.0.0.1:5091/");
             _listener.Start();
@@ -26,8 +27,10 @@ namespace Tests.Net48
                     catch (ObjectDisposedException) { return; }
                     string body = new StreamReader(context.Request.InputStream).ReadToEnd();
                     lock (Requests) Requests.Add($"{context.Request.HttpMethod} {context.Request.Url.AbsolutePath} {context.Request.Headers["Authorization"]} {body}");
-                    byte[] reply = Encoding.UTF8.GetBytes(handler(context.Request, body));
+                    object answer = handler(context.Request, body);
+                    byte[] reply = answer as byte[] ?? Encoding.UTF8.GetBytes((string)answer);
                     context.Response.ContentType = body.StartsWith("<") ? "text/xml; charset=utf-8" : "application/json";
+                    context.Response.ContentLength64 = reply.Length;
                     context.Response.OutputStream.Write(reply, 0, reply.Length);
                     context.Response.Close();
                 }
