@@ -46,9 +46,10 @@ namespace TelvaBex.Service.App.Operations
         /// </summary>
         private void HookClientOnOnHangerQuit(object sender, EventArgs eventArgs)
         {
+            // Logged before the loop is released, so it always comes before the end of the process.
+            SelrivoDebugger.Instance.Log(1, "Finalizando processo...");
             _stop = true;
             _event.Set();
-            SelrivoDebugger.Instance.Log(1, "Finalizando processo...");
         }
         private void Initialize()
         {
