@@ -41,7 +41,7 @@ namespace Tests.Net48
             Assert.Equal(new[] { 3, 12 }, bets[0].jockers);
             Assert.Equal(new[] { 4, 5, 6, 7 }, bets[1].bet);
             Assert.Empty(bets[1].jockers);
-            Assert.Equal(new[] { 0, 2 }, bets[2].jockers);
+            Assert.Equal(new[] { 2 }, bets[2].jockers);
         }
 
         [Fact]
@@ -106,6 +106,34 @@ namespace Tests.Net48
                 Assert.StartsWith("GET /api/SolutionBet/get/lotto-ana/1/1/ana.txt/0/500/0 Bearer tok", server.Requests[1]);
                 Assert.Equal(new[] { 3, 13, 17, 30, 36, 37 }, solutions.Single().bet);
                 Assert.Equal(new[] { 12 }, solutions.Single().jockers);
+            }
+        }
+
+        [Fact]
+        public void SwitchingLotteriesListsOnlyTheBetsOfTheLastOne()
+        {
+            using (var server = new TestServer((request, body) =>
+            {
+                // Mega-Sena's bets arrive after Quina has been chosen.
+                if (body.Contains("/lotteries/1/")) Thread.Sleep(500);
+                return body.Contains("/lotteries/1/") ? "[{\"id\":\"1\",\"Name\":\"Bolão da Mega\"}]" : "[{\"id\":\"1\",\"Name\":\"Bolão da Quina\"}]";
+            }))
+            using (var form = new MainForm(new string[0]))
+            {
+                const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+                var lotteries = (Dictionary<int, LotteryModel>)typeof(MainForm).GetField("_lotteryDic", Private).GetValue(form);
+                var combo = (ComboBox)typeof(MainForm).GetField("comboBoxLotteries", Private).GetValue(form);
+                var list = (ListView)typeof(MainForm).GetField("listViewBets", Private).GetValue(form);
+                lotteries[combo.Items.Add("Mega-Sena")] = new LotteryModel { Id = "1" };
+                lotteries[combo.Items.Add("Quina")] = new LotteryModel { Id = "5" };
+                _ = form.Handle;
+
+                combo.SelectedIndex = 0;
+                combo.SelectedIndex = 1;
+                for (DateTime until = DateTime.Now.AddSeconds(10); server.Requests.Count < 2 && DateTime.Now < until; Thread.Sleep(10)) Application.DoEvents();
+                for (DateTime until = DateTime.Now.AddSeconds(1); DateTime.Now < until; Thread.Sleep(10)) Application.DoEvents();
+
+                Assert.Equal(new[] { "Bolão da Quina" }, list.Items.Cast<ListViewItem>().Select(item => item.Text));
             }
         }
     }

@@ -1,6 +1,8 @@
 using System.Collections;
+using System.ServiceModel;
 using System.Xml.Serialization;
 using Selrivo.Core.Application.Updates;
+using UpdateService;
 using Xunit;
 
 namespace Tests.Net48
@@ -55,6 +57,15 @@ namespace Tests.Net48
         }
 
         [Fact]
+        public void DefaultUpdateServiceEndpointUsesTransportSecurity()
+        {
+            var client = new UpdaterSoapClient(UpdaterSoapClient.EndpointConfiguration.UpdaterSoap);
+
+            Assert.Equal(Uri.UriSchemeHttps, client.Endpoint.Address.Uri.Scheme);
+            Assert.Equal(BasicHttpSecurityMode.Transport, ((BasicHttpBinding)client.Endpoint.Binding).Security.Mode);
+        }
+
+        [Fact]
         public void HashtableSerailizableRoundTripsThroughXmlSerializer()
         {
             var table = new HashtableSerailizable { { "nome", "Ana" }, { 7, new System.Drawing.Point(3, 4) } };
@@ -67,6 +78,21 @@ namespace Tests.Net48
             Assert.Equal(2, copy.Count);
             Assert.Equal("Ana", copy["nome"]);
             Assert.Equal(new System.Drawing.Point(3, 4), copy[7]);
+        }
+
+        [Fact]
+        public void EmptyHashtableSerailizableKeepsTheElementAfterIt()
+        {
+            var tables = new[] { new HashtableSerailizable(), new HashtableSerailizable { { "tema", "escuro" } } };
+            var serializer = new XmlSerializer(typeof(HashtableSerailizable[]));
+            var xml = new StringWriter();
+            serializer.Serialize(xml, tables);
+
+            var copy = (HashtableSerailizable[])serializer.Deserialize(new StringReader(xml.ToString()));
+
+            Assert.Equal(2, copy.Length);
+            Assert.Empty(copy[0]);
+            Assert.Equal("escuro", copy[1]["tema"]);
         }
     }
 }

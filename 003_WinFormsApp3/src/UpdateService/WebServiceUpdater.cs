@@ -529,7 +529,7 @@ namespace UpdateService
         {
             if ((endpointConfiguration == EndpointConfiguration.UpdaterSoap))
             {
-                var result = new System.ServiceModel.BasicHttpBinding
+                var result = new System.ServiceModel.BasicHttpBinding(System.ServiceModel.BasicHttpSecurityMode.Transport)
                 {
                     MaxBufferSize = int.MaxValue,
                     ReaderQuotas = XmlDictionaryReaderQuotas.Max,
@@ -546,7 +546,7 @@ namespace UpdateService
                     MessageVersion = MessageVersion.CreateVersion(System.ServiceModel.EnvelopeVersion.Soap12, AddressingVersion.None)
                 };
                 result.Elements.Add(textBindingElement);
-                var httpBindingElement = new HttpTransportBindingElement
+                var httpBindingElement = new HttpsTransportBindingElement
                 {
                     AllowCookies = true,
                     MaxBufferSize = int.MaxValue,
@@ -561,10 +561,10 @@ namespace UpdateService
         private static EndpointAddress GetEndpointAddress(EndpointConfiguration endpointConfiguration)
         {
             if ((endpointConfiguration == EndpointConfiguration.UpdaterSoap))
-                return new EndpointAddress("http://updates.example/webupdate/updater.asmx");
+                return new EndpointAddress("https://updates.example/webupdate/updater.asmx");
 
             if ((endpointConfiguration == EndpointConfiguration.UpdaterSoap12))
-                return new EndpointAddress("http://updates.example/webupdate/updater.asmx");
+                return new EndpointAddress("https://updates.example/webupdate/updater.asmx");
 
             throw new InvalidOperationException(string.Format("Não foi possível encontrar o ponto de extremidade com o nome '{0}'.", endpointConfiguration));
         }

@@ -41,6 +41,10 @@ namespace WinFormsApp3
         /// </summary>
         private Dictionary<int, LotteryModel> _lotteryDic = new Dictionary<int, LotteryModel>();
         private string[] _args;
+        /// <summary>
+        /// Counts the lottery selections, so bets that arrive for an earlier one are dropped.
+        /// </summary>
+        private int _betsRequest;
         
         public MainForm(string[] args)
         {
@@ -67,9 +71,10 @@ namespace WinFormsApp3
             
             if (!VerifyLogin())
             {
-                // The close is queued rather than done inside OnLoad, so this method returns first
-                // and the lines below still run.
+                // The close is queued rather than done inside OnLoad, so this method returns first;
+                // with no login the lotteries are not loaded.
                 BeginInvoke(new Action(() => { this.Close();}));
+                return;
             }
             
             LoadLotteries();
@@ -121,7 +126,10 @@ namespace WinFormsApp3
                         tbBets.Text = File.ReadAllText(_args[1]);
                     }
                 }));
-            });
+            }).ContinueWith(task => BeginInvoke(new Action(() =>
+                // A failed load leaves the combo box empty, so the user is told why.
+                MessageBox.Show(this, task.Exception.GetBaseException().Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning))),
+                TaskContinuationOptions.OnlyOnFaulted);
         }
 
         private bool VerifyLogin()
@@ -141,7 +149,7 @@ namespace WinFormsApp3
 
         private bool Login()
         {
-            LoginForm form = new LoginForm();
+            using LoginForm form = new LoginForm();
             
             // Only OK stores the new token and id; a cancel keeps the previous ones.
             if (form.ShowDialog() == DialogResult.OK)
@@ -181,8 +189,11 @@ namespace WinFormsApp3
 
         private void comboBoxLotteries_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // Set before the background task starts, so GetBets uses the newly chosen lottery.
+            // Set, and copied, before the background task starts, so GetBets uses the newly chosen
+            // lottery.
             _lotteryId = _lotteryDic[comboBoxLotteries.SelectedIndex].Id;
+            string lotteryId = _lotteryId;
+            int betsRequest = ++_betsRequest;
             
             Task.Run(async () =>
             {
@@ -192,10 +203,11 @@ namespace WinFormsApp3
                 // the adds below.
                 BeginInvoke(new Action(() =>
                 {
-                    listViewBets.Items.Clear();
+                    if (betsRequest == _betsRequest)
+                        listViewBets.Items.Clear();
                 }));
                 
-                var bets = await api.GetBets(_lottolocoId, _lotteryId);
+                var bets = await api.GetBets(_lottolocoId, lotteryId);
                 // Ids are strings, so the order is textual: "9" comes before "10".
                 var orderedBets = bets.OrderByDescending(x => x.Id).ToList();
                 
@@ -205,7 +217,8 @@ namespace WinFormsApp3
                     item.Tag = items;
                     BeginInvoke(new Action(() =>
                     {
-                        listViewBets.Items.Add(item);
+                        if (betsRequest == _betsRequest)
+                            listViewBets.Items.Add(item);
                     }));
                 }
             });
@@ -299,8 +312,7 @@ namespace WinFormsApp3
                         return n;
                     }).Where(x => x >= 0).ToArray();
                 
-                    // A word not in the month table becomes 0 and is kept, because the filter only
-                    // drops negatives.
+                    // A word not in the month table becomes -1 and is dropped by the filter.
                     bet.jockers = jockers.Split(' ').Select(x =>
                     {
                         x = JockerToNumber(x);
@@ -340,8 +352,8 @@ namespace WinFormsApp3
 
         private string JockerToNumber(string jocker)
         {
-            // Month names only match in upper case, so "mar" becomes "0".
-            jocker = jocker.Trim();
+            // Month names match in any case, so "mar" becomes "3"; other words become "-1".
+            jocker = jocker.Trim().ToUpperInvariant();
 
             if (StringUtil.IsOnlyNumbers(jocker))
                 return jocker;
@@ -373,7 +385,7 @@ namespace WinFormsApp3
                 case "DEZ":
                     return "12";
                 default:
-                    return "0";
+                    return "-1";
             }
         }
     }

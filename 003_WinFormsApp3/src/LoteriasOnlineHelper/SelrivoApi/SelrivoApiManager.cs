@@ -138,8 +138,7 @@ namespace LoteriasOnlineHelper.SelrivoApi
         internal async Task<LoginResult> Login(string user , string password)
         {
             var logins = new { userName = user, password };
-            // If any step throws, this default result is returned, with Success false and no
-            // Message.
+            // If any step throws, a failed result is returned with the exception's message.
             var loginResult = new LoginResult();
             var httpContent = new StringContent(JsonConvert.SerializeObject(logins), Encoding.UTF8, "application/json");
             string url = $"{SelrivoEnvironment.WebApiAddress}/ApplicationUser/login";
@@ -171,6 +170,7 @@ namespace LoteriasOnlineHelper.SelrivoApi
                 }
                 catch (Exception e)
                 {
+                    loginResult = new LoginResult() { Message = e.Message };
                 }
                 return loginResult;
 

@@ -36,10 +36,12 @@ namespace Selrivo.Core.Application.Updates
             // Are we on Xml element?
             reader.Read();
 
+            // An empty dictionary is written as <dictionary />, with no closing tag to read.
+            bool emptyDictionary = reader.IsEmptyElement;
             reader.ReadStartElement("dictionary");
 
-            // Stops at the closing dictionary tag, so an empty dictionary adds no entries.
-            while (reader.NodeType != XmlNodeType.EndElement)
+            // Stops at the closing dictionary tag.
+            while (!emptyDictionary && reader.NodeType != XmlNodeType.EndElement)
             {
                 // Starting element
                 reader.ReadStartElement("item");
@@ -63,7 +65,8 @@ namespace Selrivo.Core.Application.Updates
             }
 
             // Ending element
-            reader.ReadEndElement();
+            if (!emptyDictionary)
+                reader.ReadEndElement();
 
             // Advance pass end tag
             reader.Read();

@@ -1,5 +1,6 @@
 using System.Configuration;
 using System.Diagnostics;
+using System.ServiceModel;
 using Selrivo.Core.AppCommons;
 using UpdateService;
 
@@ -22,7 +23,12 @@ namespace Selrivo.Core.Application.Updates
             {
                 return new UpdaterSoapClient(UpdaterSoapClient.EndpointConfiguration.UpdaterSoap);
             }
-            return new UpdaterSoapClient(UpdaterSoapClient.EndpointConfiguration.UpdaterSoap, address);
+            var client = new UpdaterSoapClient(UpdaterSoapClient.EndpointConfiguration.UpdaterSoap, address);
+            // The default address is reached over https only; a plain http address from the setting
+            // (the service on this machine) is reached without transport security.
+            if (client.Endpoint.Address.Uri.Scheme == Uri.UriSchemeHttp)
+                ((BasicHttpBinding)client.Endpoint.Binding).Security.Mode = BasicHttpSecurityMode.None;
+            return client;
         }
 
         /// <summary>
