@@ -130,7 +130,7 @@ namespace Tests.Net48
 
                 combo.SelectedIndex = 0;
                 combo.SelectedIndex = 1;
-                for (DateTime until = DateTime.Now.AddSeconds(10); server.Requests.Count < 2 && DateTime.Now < until; Thread.Sleep(10)) Application.DoEvents();
+                for (DateTime until = DateTime.Now.AddSeconds(20); (server.Requests.Count < 2 || list.Items.Count == 0) && DateTime.Now < until; Thread.Sleep(10)) Application.DoEvents();
                 for (DateTime until = DateTime.Now.AddSeconds(1); DateTime.Now < until; Thread.Sleep(10)) Application.DoEvents();
 
                 Assert.Equal(new[] { "Bolão da Quina" }, list.Items.Cast<ListViewItem>().Select(item => item.Text));
