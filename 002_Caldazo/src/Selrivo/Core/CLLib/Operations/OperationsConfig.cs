@@ -18,7 +18,7 @@ public class OperationsConfig
 }
 
 /// <summary>
-/// Plain settings holder; nothing shown assigns meaning to Priority or ServerName.
+/// Plain settings holder; nothing assigns meaning to Priority or ServerName.
 /// </summary>
 public class OperationsIdentifier
 {

@@ -17,7 +17,7 @@ namespace TelvaBex.Service.App.Operations
     public class DaemonOperation : IOperation
     {
         /// <summary>
-        /// Unused in the shown code.
+        /// Unused.
         /// </summary>
         private static readonly TimeSpan _STORE_OPEN_TIME = new TimeSpan(8, 00, 0);
         private static readonly TimeSpan _STORE_CLOSE_TIME = new TimeSpan(18, 00, 0);
@@ -66,7 +66,7 @@ namespace TelvaBex.Service.App.Operations
                     string daemonConfigFile = File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "daemon.config");
                     var daemonConfig = XmlUtil.ConvertXmlToModel<DaemonConfig>(daemonConfigFile);
 
-                    // With --ignore-service no hook exists, and nothing shown sets _stop, so the
+                    // With --ignore-service no hook exists, and nothing sets _stop, so the
                     // loop runs until the process is killed.
                     if (!IgnoreService)
                     {
