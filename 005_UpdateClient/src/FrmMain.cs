@@ -53,14 +53,14 @@ namespace UpdateClient
             };
             // Invoke blocks the raising thread until the UI handler returns, while BeginInvoke
             // only queues the call.
-            _proxyVerifier.ProxyConfigNeeded += (ProxyVerifier.ProxyConfigHandler)((object sender, ProxyVerifier.ProxyConfigArgs e) =>
+            _proxyVerifier.ProxyConfigNeeded += (sender, e) =>
             {
                 Invoke(new ProxyVerifier.ProxyConfigHandler(_proxyVerifier_ProxyConfigNeeded), new object[] { sender, e });
-            });
-            _proxyVerifier.ProxyErrorMessage += (ProxyVerifier.ProxyConfigHandler)((object sender, ProxyVerifier.ProxyConfigArgs e) =>
+            };
+            _proxyVerifier.ProxyErrorMessage += (sender, e) =>
             {
                 Invoke(new ProxyVerifier.ProxyConfigHandler(_proxyVerifier_ProxyErrorMessage), new object[] { sender, e });
-            });
+            };
             _proxyVerifier.VerificationSuccess += (sender, e) =>
             {
                 BeginInvoke(new EventHandler(_proxyVerifier_VerificationSuccess), new object[] { sender, e });
@@ -168,10 +168,10 @@ namespace UpdateClient
             // leading separator, as in ";app2".
             _packDeploy = new PackDeployer(softwarePack, BaseDirectory, ignoreList.ToArray(), _ownerProcess, _processesToClose + ";" + UpdateConfiguration.Instance.ProcessessToClose);                        
 
-            _packDeploy.OnTrace += (PackDeployer.TraceHandler)((string traceLine)=> 
+            _packDeploy.OnTrace += traceLine =>
             {
                 this.BeginInvoke(new PackDeployer.TraceHandler(PackDeploy_OnTrace), new object[] { traceLine });
-            });
+            };
             _packDeploy.ExceptionHappened += new UIEventHandler(this, ExceptionHappened);
             _packDeploy.DeployFinished += new UIEventHandler(this, PackDeploy_DeployFinished);
             _packDeploy.StartDeploy();

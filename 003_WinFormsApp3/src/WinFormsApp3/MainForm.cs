@@ -182,7 +182,7 @@ namespace WinFormsApp3
             {
                 SelrivoApiManager api = new SelrivoApiManager(_token);
                 _betSolution = await api.GetSolutionBetAsync(_lottolocoId, _lotteryId, _selectedBet, 0, 500, 0);
-                Selrivo.Core.LoteriasOnlineHelper.BrowserForm browserForm = new Selrivo.Core.LoteriasOnlineHelper.BrowserForm();
+                BrowserForm browserForm = new BrowserForm();
                 browserForm.Open(_betSolution, _lotteryId);
             }));
         }
@@ -346,7 +346,7 @@ namespace WinFormsApp3
 
             _betSolution = betSolution;
             
-            Selrivo.Core.LoteriasOnlineHelper.BrowserForm browserForm = new Selrivo.Core.LoteriasOnlineHelper.BrowserForm();
+            BrowserForm browserForm = new BrowserForm();
             browserForm.Open(_betSolution,_lotteryId);
         }
 

@@ -14,7 +14,7 @@ namespace Selrivo.Core.DesktopService
         static void Main(string[] args)
         {
              IocBundle.Setup();
-           TelvaBex.Service.App.Bundles.ThreadBundle.Setup(); 
+           ThreadBundle.Setup(); 
             // Bundles are set up before the runner, so errors there are not caught below.
             try
             {
@@ -23,7 +23,7 @@ namespace Selrivo.Core.DesktopService
                 runner.Run(); 
 
             }
-            catch (Caldazo.CommandLine.Lib.Exceptions.OperationClException ex)
+            catch (OperationClException ex)
             {
                 SelrivoDebugger.Instance.Log(1, "ERRO:");
                 SelrivoDebugger.Instance.Log(1, ex.ToString());

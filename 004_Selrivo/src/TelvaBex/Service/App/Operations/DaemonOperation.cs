@@ -92,7 +92,7 @@ namespace TelvaBex.Service.App.Operations
              {
                 while (!_stop)
                  {
-                     SelrivoDebugger.Instance.Log(-1, String.Format("Aguardando  Tarefas dos clientes..."));
+                     SelrivoDebugger.Instance.Log(-1, "Aguardando  Tarefas dos clientes...");
                      // Timed wait caps each pass at one second, logging the waiting message about
                      // once per second.
                      _event.WaitOne(TimeSpan.FromSeconds(1));
