@@ -533,7 +533,7 @@ namespace UpdateService
                 {
                     MaxBufferSize = int.MaxValue,
                     ReaderQuotas = XmlDictionaryReaderQuotas.Max,
-                    MaxReceivedMessageSize = 2147483647,
+                    MaxReceivedMessageSize = int.MaxValue,
                     AllowCookies = true
                 };
                 return result;
@@ -550,7 +550,7 @@ namespace UpdateService
                 {
                     AllowCookies = true,
                     MaxBufferSize = int.MaxValue,
-                    MaxReceivedMessageSize = 2147483647
+                    MaxReceivedMessageSize = int.MaxValue
                 };
                 result.Elements.Add(httpBindingElement);
                 return result;
