@@ -73,19 +73,18 @@ namespace LoteriasOnlineHelper.SelrivoApi
         /// </summary>
         internal async Task<string> GetApiSingleData(string path)
         {
-            var user = new MongoBodyModel()
+            var body = new MongoBodyModel()
             {
-                Path = $"{path}"
+                Path = path
             };
-            var httpContent = new StringContent(JsonConvert.SerializeObject(user), Encoding.UTF8, "application/json");
+            var httpContent = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json");
             string url = $"{SelrivoEnvironment.WebApiAddress}/mongo/DocumentReference/GetSnapshotAsync";
             using (var httpClient = new HttpClient())
             {
 
                 httpClient.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", _token);
                 var response = await httpClient.PostAsync(url, httpContent);
-                var items =response.Content.ReadAsStringAsync().Result;
-                return items;
+                return response.Content.ReadAsStringAsync().Result;
 
             }
 
@@ -94,7 +93,7 @@ namespace LoteriasOnlineHelper.SelrivoApi
         {
             var configLotteries = new MongoBodyModel()
             {
-                Path = $"config-lotteries"
+                Path = "config-lotteries"
             };
             var httpContent = new StringContent(JsonConvert.SerializeObject(configLotteries), System.Text.Encoding.UTF8, "application/json");
             string url = $"{SelrivoEnvironment.WebApiAddress}/mongo";
@@ -191,8 +190,7 @@ namespace LoteriasOnlineHelper.SelrivoApi
 
                 // System.Text.Json is used here, not Newtonsoft. Its property-name matching is
                 // case-sensitive by default, so BetItem names must match the JSON.
-                var solutionList = System.Text.Json.JsonSerializer.Deserialize<IList<BetItem>>(solutions);
-                return solutionList;
+                return System.Text.Json.JsonSerializer.Deserialize<IList<BetItem>>(solutions);
             }
         }
 
@@ -207,8 +205,7 @@ namespace LoteriasOnlineHelper.SelrivoApi
                 var response = await httpClient.GetAsync(url);
                 var solutions = response.Content.ReadAsStringAsync().Result;
 
-                var solutionList = System.Text.Json.JsonSerializer.Deserialize<IList<BetItem>>(solutions);
-                return solutionList;
+                return System.Text.Json.JsonSerializer.Deserialize<IList<BetItem>>(solutions);
             }
         }
 
@@ -216,9 +213,7 @@ namespace LoteriasOnlineHelper.SelrivoApi
         {
             // Reads the single document "config-lotteries/{id}". The raw body is mapped onto
             // LotteryModel with Newtonsoft.
-            var configLottery = JsonConvert.DeserializeObject<LotteryModel>(await GetApiSingleData("config-lotteries/"+ id));
-            
-            return configLottery;
+            return JsonConvert.DeserializeObject<LotteryModel>(await GetApiSingleData("config-lotteries/"+ id));
         }
 
 

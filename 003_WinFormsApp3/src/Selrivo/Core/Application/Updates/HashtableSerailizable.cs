@@ -151,8 +151,7 @@ namespace Selrivo.Core.Application.Updates
             // Only Point is mapped; any other unresolved name yields null.
             if (type == "System.Drawing.Point")
             {
-                Type t = typeof(Point);
-                return t;
+                return typeof(Point);
             }
 
             return null;
