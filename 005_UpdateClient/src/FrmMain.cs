@@ -166,7 +166,7 @@ namespace UpdateClient
 
             // Both process lists are joined with ";", so an empty command-line list gives a
             // leading separator, as in ";app2".
-            _packDeploy = new PackDeployer(softwarePack, BaseDirectory, ignoreList.ToArray(), _ownerProcess, _processesToClose + ";" + UpdateConfiguration.Instance.ProcessessToClose);                        
+            _packDeploy = new PackDeployer(softwarePack, BaseDirectory, ignoreList.ToArray(), _ownerProcess, _processesToClose + ";" + UpdateConfiguration.Instance.ProcessesToClose);                        
 
             _packDeploy.OnTrace += traceLine =>
             {

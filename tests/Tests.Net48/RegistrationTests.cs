@@ -21,7 +21,7 @@ namespace Tests.Net48
             ((TextBox)typeof(MainForm).GetField("tbBets", Private).GetValue(form)).Text = text;
             try
             {
-                typeof(MainForm).GetMethod("SendFtomText", Private).Invoke(form, null);
+                typeof(MainForm).GetMethod("SendFromText", Private).Invoke(form, null);
                 return (IList<BetItem>)typeof(MainForm).GetField("_betSolution", Private).GetValue(form);
             }
             finally

@@ -16,13 +16,13 @@ namespace Tests.Net48
             config.ApplicationNamespace = "bridevan.renvitia";
             config.InfoKey = "CLIENTE-0001";
             config.IgnoreFiles = "LEIAME.txt;";
-            config.ProcessessToClose = "outro";
+            config.ProcessesToClose = "outro";
             config.Save();
             string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UpdateConfig.xml");
             try
             {
                 string file = File.ReadAllText(path);
-                config.ApplicationNamespace = config.InfoKey = config.IgnoreFiles = config.ProcessessToClose = "";
+                config.ApplicationNamespace = config.InfoKey = config.IgnoreFiles = config.ProcessesToClose = "";
                 config.Load();
 
                 Assert.Contains("<APPNAMESPACE>bridevan.renvitia</APPNAMESPACE>", file);
@@ -30,7 +30,7 @@ namespace Tests.Net48
                 Assert.Equal("bridevan.renvitia", config.ApplicationNamespace);
                 Assert.Equal("CLIENTE-0001", config.InfoKey);
                 Assert.Equal("LEIAME.txt;", config.IgnoreFiles);
-                Assert.Equal("outro", config.ProcessessToClose);
+                Assert.Equal("outro", config.ProcessesToClose);
             }
             finally
             {
@@ -49,7 +49,7 @@ namespace Tests.Net48
                 "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><GetLastVersionResponse xmlns=\"http://tempuri.org/\">" +
                 $"<GetLastVersionResult>{lastVersion}</GetLastVersionResult></GetLastVersionResponse></s:Body></s:Envelope>"))
             {
-                bool haveNewVersion = new UpdateManager().HaveNewVersion("bridevan.renvitia", "CLIENTE-0001", false, showDialogDescriprtionAndChangeLog: false, verifyBeta: true);
+                bool haveNewVersion = new UpdateManager().HaveNewVersion("bridevan.renvitia", "CLIENTE-0001", false, showDialogDescriptionAndChangeLog: false, verifyBeta: true);
 
                 Assert.Equal(expected, haveNewVersion);
                 Assert.Contains("<appNamespace>bridevan.renvitia</appNamespace><infoKey>CLIENTE-0001</infoKey>", server.Requests.Single());

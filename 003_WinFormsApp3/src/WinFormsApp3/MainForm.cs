@@ -211,10 +211,10 @@ namespace WinFormsApp3
                 // Ids are strings, so the order is textual: "9" comes before "10".
                 var orderedBets = bets.OrderByDescending(x => x.Id).ToList();
                 
-                foreach (BetModel items in orderedBets)
+                foreach (BetModel bet in orderedBets)
                 {
-                    ListViewItem item = new ListViewItem(new[] { items.Name, items.SolutionCount.ToString() });
-                    item.Tag = items;
+                    ListViewItem item = new ListViewItem(new[] { bet.Name, bet.SolutionCount.ToString() });
+                    item.Tag = bet;
                     BeginInvoke(new Action(() =>
                     {
                         if (betsRequest == _betsRequest)
@@ -243,7 +243,7 @@ namespace WinFormsApp3
                         UpdateConstants.APPLICATION_NAMESPACE,
                         UpdateConfiguration.Instance.InfoKey,
                         autoAccept,
-                        showDialogDescriprtionAndChangeLog: true,
+                        showDialogDescriptionAndChangeLog: true,
                         verifyBeta:true))
                 {
                     return updateManager.ProcessUpdate(
@@ -268,10 +268,10 @@ namespace WinFormsApp3
                 return;
             }
             
-            SendFtomText();
+            SendFromText();
         }
 
-        private void SendFtomText()
+        private void SendFromText()
         {
             // A "\r" left by Windows line endings is removed by the Trim below.
             string[] textBets = tbBets.Text.Split('\n');
@@ -291,10 +291,10 @@ namespace WinFormsApp3
                 newItem = newItem.Replace(";", " ").Replace("\t", " ").Trim();
                 newItem = Regex.Replace(newItem, @"\s+", " ");
                 
-                string beDescription = "";
+                string betDescription = "";
                 string jockers = "";
                 string[] splitedItem = newItem.Split('|');
-                beDescription = splitedItem[0].Trim();
+                betDescription = splitedItem[0].Trim();
                 if (splitedItem.Length > 1)
                 {
                     jockers = splitedItem[1].Trim();
@@ -305,7 +305,7 @@ namespace WinFormsApp3
                 if (_lotteryId!="9")
                 {
                     // Tokens that do not parse, and negative numbers, are dropped.
-                    bet.bet = beDescription.Split(' ').Select(x =>
+                    bet.bet = betDescription.Split(' ').Select(x =>
                     {
                         if (!int.TryParse(x, out int n))
                             return -1;
@@ -333,7 +333,7 @@ namespace WinFormsApp3
                 {
                     // Loteca keeps the tokens as strings and ignores any month part; only lines
                     // with exactly fourteen picks are kept.
-                    bet.soccerBet = beDescription.Split(' ');
+                    bet.soccerBet = betDescription.Split(' ');
                     bet.jockers = new int[0];
                     bet.bet = new int[0];
                     

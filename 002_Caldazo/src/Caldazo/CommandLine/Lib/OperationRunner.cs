@@ -82,12 +82,12 @@ public class OperationRunner
 
             // The check covers only this assembly, and the default is replaced even when this
             // assembly has none, resetting it to null.
-            Type[] defaultOperatioins = typeOperations.Where(arg => arg.Attribute.IsDefault).Select(arg => arg.Type).ToArray();
-            if (defaultOperatioins.Length > 1)
+            Type[] defaultOperations = typeOperations.Where(arg => arg.Attribute.IsDefault).Select(arg => arg.Type).ToArray();
+            if (defaultOperations.Length > 1)
             {
                 throw new InvalidOperationException("Não pode existir mais de uma operação padrão");
             }
-            _defaultOperationType = defaultOperatioins.FirstOrDefault();
+            _defaultOperationType = defaultOperations.FirstOrDefault();
         }
 
         public IOperation? CreateDefaultOperation ()

@@ -60,7 +60,7 @@ namespace Selrivo.Core.Application.Updates
         /// <summary>
         /// Processes that the updater closes before extracting a pack, separated by ";".
         /// </summary>
-        public string ProcessessToClose
+        public string ProcessesToClose
         {
             get { return _processesToClose; }
             set { _processesToClose = value; }

@@ -34,7 +34,7 @@ namespace Selrivo.Core.Application.Updates
         /// <summary>
         /// verifyBeta stays unused: no operation of the service tells beta versions apart.
         /// </summary>
-        public bool HaveNewVersion(string appNamespace, string infoKey, bool autoAccept, bool showDialogDescriprtionAndChangeLog, bool verifyBeta)
+        public bool HaveNewVersion(string appNamespace, string infoKey, bool autoAccept, bool showDialogDescriptionAndChangeLog, bool verifyBeta)
         {
             UpdaterSoapClient client = CreateServiceClient();
             string lastVersion = Task.Run(() => client.GetLastVersionAsync(appNamespace, infoKey)).Result.Body.GetLastVersionResult;
@@ -43,7 +43,7 @@ namespace Selrivo.Core.Application.Updates
                 return false;
             }
 
-            if (showDialogDescriprtionAndChangeLog && !autoAccept)
+            if (showDialogDescriptionAndChangeLog && !autoAccept)
             {
                 string extraInfos = Task.Run(() => client.GetExtraInfosAsync(appNamespace, infoKey)).Result.Body.GetExtraInfosResult;
                 MessageBox.Show(extraInfos, $"Nova versão {lastVersion}", MessageBoxButtons.OK, MessageBoxIcon.Information);
